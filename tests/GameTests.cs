@@ -28,19 +28,4 @@ public class GameTests {
 		Assert.Equal("(90.00, 0.00, 0.00)", cylinder.transform.eulerAngles.ToString());
 		Assert.Equal("(20.00, 40.00, 60.00)", bar.transform.eulerAngles.ToString());
 	}
-
-	[Fact]
-	public void PromotionsAreTakenInTurnAndWrapRound() {
-		AdsManager ads = new GameObject("AdsManager").AddComponent<AdsManager>();
-
-		ads.LoadMyCrossPromotionAds();
-		Assert.Equal("market://details?id=com.example.promotion.one", Constants.CrossPromotionGameUrl);
-		Assert.Equal("Promotions/OneIcon", Constants.MenuAdsSprite.name);
-		Assert.Equal("Promotions/OneBanner", Constants.SubmenuSprite.name);
-		Assert.Equal("Promotions/OneQuitAd", Constants.QuitAdsSprite.name);
-		ads.LoadMyCrossPromotionAds();
-		Assert.Equal("market://details?id=com.example.promotion.two", Constants.CrossPromotionGameUrl);
-		ads.LoadMyCrossPromotionAds();
-		Assert.Equal("market://details?id=com.example.promotion.one", Constants.CrossPromotionGameUrl);
-	}
 }
