@@ -146,6 +146,7 @@ public static class Host {
 		manager.Players = new[] { Vehicle("Bike", label), Vehicle("Car", label) };
 		manager.Players[1].SetActive(false);
 		follow.target = manager.Players[0].transform;
+		manager.Effect = Resources.Load("Effect") as GameObject;
 		SoundManager sound = Make("SoundManager").AddComponent<SoundManager>();
 		sound.gameObject.AddComponent<AudioSource>();
 		sound.collision = new AudioClip { name = "collision" };

@@ -14,7 +14,7 @@ public class GameManager : MonoBehaviour
     private Vector3 vehicalRotaton;
     private Vector3 vehicalSpeed;
     public GameObject[] Players;
-    private GameObject Effect;
+    public GameObject Effect;
     private UILabel Checkpoint;
 
     /// <summary>
@@ -48,9 +48,9 @@ public class GameManager : MonoBehaviour
         hudMenu = GameObject.FindGameObjectWithTag("HudMenu").gameObject;
         SetTractorPosition();
         AudioListener.volume = 1;
-        // SoundStatus 1 means muted; any other value, including the unset default 0, keeps full
+        // MusicStatus 1 means muted; any other value, including the unset default 0, keeps full
         // volume.
-        if(PlayerPrefs.GetInt("SoundStatus",0)==1)
+        if(PlayerPrefs.GetInt("MusicStatus",0)==1)
         AudioListener.volume=0;
         CheckForRateUs();
         LoadAds();
@@ -58,6 +58,8 @@ public class GameManager : MonoBehaviour
 
     void Update() 
     {
+        // The level's play time, which RatingManager turns into stars.
+        Constants.GameStartTime += Time.deltaTime;
     }
 
     private void InitializeCar()

@@ -31,7 +31,9 @@ public class MyCarControl : MonoBehaviour {
 	void OnTriggerStay(Collider collider) {
 
 		if(collider.gameObject.name.Contains("ParkingLot") && !Constants.isParkingComplete) {
-				// Parks only when nearly stopped (speed under 5) and progressFactor is over 95.
+				// progressFactor rises by 50 a second in the lot; parks only when nearly stopped
+				// (speed under 5) and progressFactor is over 95.
+				progressFactor += 50 * Time.deltaTime;
 				if(GetComponent<Rigidbody>().velocity.magnitude < 5 && progressFactor > 95) {
 					ParkingComplete();
 				}
@@ -58,6 +60,7 @@ public class MyCarControl : MonoBehaviour {
 	
 	void OnTriggerExit(Collider collider) {
 		if(collider.gameObject.name.Contains("ParkingLot") && !Constants.isParkingComplete) {
+			progressFactor = 0;
 		}
 	}
 	

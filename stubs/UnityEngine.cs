@@ -101,7 +101,6 @@ namespace UnityEngine {
 	public class Component : Object {
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } }
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 		public T GetComponentInChildren<T>() where T : Component { return gameObject.GetComponentInChildren<T>(); }
 	}
@@ -192,7 +191,6 @@ namespace UnityEngine {
 		public static void SetInt(string key, int value) { Engine.saved[key] = value; }
 		public static string GetString(string key) { return Engine.saved.TryGetValue(key, out object v) ? v as string : null; }
 		public static void SetString(string key, string value) { Engine.saved[key] = value; }
-		public static void DeleteAll() { Engine.saved.Clear(); }
 	}
 
 	public static class Resources {
@@ -267,7 +265,6 @@ namespace UnityEngine {
 	}
 
 	public static class Debug {
-		public static void Log(object message) { Engine.Print("" + message); }
 		public static void LogError(object message) { Engine.Print("Error: " + message); }
 	}
 }
