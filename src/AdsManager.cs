@@ -25,8 +25,9 @@ public class AdsManager : MonoBehaviour {
 		Constants.SubmenuSprite = Resources.Load(promotion[2]) as Sprite;
 		Constants.QuitAdsSprite = Resources.Load(promotion[3]) as Sprite;
 		
-		if(GameObject.Find("MenuAds") != null) {
-			GameObject.Find("MenuAds").GetComponent<MyCrossPromotion>().SetMenuAdsImage();
+		GameObject menuAds = GameObject.Find("MenuAds");
+		if(menuAds != null) {
+			menuAds.GetComponent<MyCrossPromotion>().SetMenuAdsImage();
 		}
 	}
 }
