@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 1 to 9 and 19: scene 0 as the host starts it, driven by the host's commands.
+// Scene 0 as the host starts it, driven by the host's commands.
 public class MenuTests {
 
 	public MenuTests() {
