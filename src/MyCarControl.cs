@@ -82,7 +82,7 @@ public class MyCarControl : MonoBehaviour {
 	
 	void ParkingComplete() {
 		GetComponent<Rigidbody>().isKinematic = true;
-		Instantiate((Resources.Load("Menu/LevelClearMenu")));
+		Instantiate(Resources.Load("Menu/LevelClearMenu"));
 		Constants.isParkingComplete = true;
 	}
 
@@ -104,7 +104,7 @@ public class MyCarControl : MonoBehaviour {
 	}
 
 	void LoadFailMenu() {
-		Instantiate((Resources.Load("Menu/LevelFailedMenu")));
+		Instantiate(Resources.Load("Menu/LevelFailedMenu"));
 	}
 	void Respawn() {
 		// After the car has stayed slow (under 2) for respawnWait seconds, its roll is zeroed so a
