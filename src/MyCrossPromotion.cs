@@ -51,7 +51,7 @@ public class MyCrossPromotion : MonoBehaviour {
 		switch(name) {
 			
 		case "MenuAds" :
-			Application.OpenURL(Constants.CrossPromotionGameUrl.ToString());
+			Application.OpenURL(Constants.CrossPromotionGameUrl);
 			
 			Flurry.Instance.LogEvent("MenuIconClicked");
 			
@@ -63,7 +63,7 @@ public class MyCrossPromotion : MonoBehaviour {
 			
 		case "SubMenuBanner":
 			
-			Application.OpenURL(Constants.CrossPromotionGameUrl.ToString());
+			Application.OpenURL(Constants.CrossPromotionGameUrl);
 			Flurry.Instance.LogEvent("SubmenuIconClicked");
 			
 			GameObject.FindGameObjectWithTag("AdsManager").GetComponent<AdsManager>().LoadMyCrossPromotionAds();
@@ -72,7 +72,7 @@ public class MyCrossPromotion : MonoBehaviour {
 			
 			case "QuitMenuAd":
 			
-			Application.OpenURL(Constants.CrossPromotionGameUrl.ToString());
+			Application.OpenURL(Constants.CrossPromotionGameUrl);
 			Flurry.Instance.LogEvent("QuickAdClicked");
 			
 			GameObject.FindGameObjectWithTag("AdsManager").GetComponent<AdsManager>().LoadMyCrossPromotionAds();
