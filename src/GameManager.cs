@@ -64,16 +64,14 @@ public class GameManager : MonoBehaviour
 
     private void InitializeCar()
     {
-        Object prefab1 = Resources.Load("Bike/Motorbike0"+(PlayerPrefs.GetInt("CurrentCar",0)+1));
-        Instantiate(prefab1);
+        Instantiate(Resources.Load("Bike/Motorbike0"+(PlayerPrefs.GetInt("CurrentCar",0)+1)));
     }
 
     private void InitializeLevel()
     {
         // The level number follows a literal 0: level 3 loads Levels/Level03, level 12 loads
         // Levels/Level012. A missing prefab makes Instantiate throw.
-        Object prefab1 = Resources.Load("Levels/Level0" + (PlayerPrefs.GetInt("CurrentLevel", 0)));
-        Instantiate(prefab1);
+        Instantiate(Resources.Load("Levels/Level0" + PlayerPrefs.GetInt("CurrentLevel", 0)));
     }
 
     private void SetTractorPosition()
