@@ -14,7 +14,7 @@ public class RatingManager : MonoBehaviour {
 		if(gameObject.name.Contains("LevelClearMenu")){
 			
 			// Example: GameStartTime 30 of a 60 time limit gives 50, which earns 3 stars.
-			finishTimePercentage = Constants.GameStartTime/Constants.timePerLevel[PlayerPrefs.GetInt("CurrentLevel", 0)-1] *100;
+			finishTimePercentage = Constants.GameStartTime/Constants.timePerLevel[currentLevelIndex] *100;
 			
 			if(finishTimePercentage > 45) {
 				Constants.starsPerLevel[currentLevelIndex] = 3;
