@@ -81,6 +81,7 @@ public class MyCarControl : MonoBehaviour {
 	}
 	
 	void ParkingComplete() {
+		if(Constants.isGameOver) return;
 		GetComponent<Rigidbody>().isKinematic = true;
 		Instantiate(Resources.Load("Menu/LevelClearMenu"));
 		Constants.isParkingComplete = true;
@@ -94,7 +95,8 @@ public class MyCarControl : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Reaching zero schedules completion 1.5 s later instead of finishing at once.
+	/// Reaching zero schedules completion 1.5 s later instead of finishing at once; a game over
+	/// in between cancels it.
 	/// </summary>
 	void updateUILabel() {
 		if(Constants.CheckPointLeft == 0) {
